@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class FakeBallBehaviour : MonoBehaviour {
+    public Sprite[] mSprites;
+    internal int mDirection = 1;
+
+    // Use this for initialization
+    void Start() {
+        SpriteRenderer mSR = GetComponent<SpriteRenderer>();
+        // Random.Range with int arguments excludes the upper bound, so every index is valid; an
+        // empty array would throw.
+        mSR.sprite = mSprites[UnityEngine.Random.Range(0, mSprites.Length)];
+    }
+
+    // Update is called once per frame
+    void FixedUpdate() {
+        
+    }
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class PlaySoundOnCollisionBehaviour : MonoBehaviour
+{
+    public AudioClip sound;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        GetComponent<AudioSource>().playOnAwake = false;
+        // playOnAwake is turned off so the sound plays only on collisions.
+        GetComponent<AudioSource>().clip = sound;
+    }
+
+    /// <summary>
+    /// This is the 3D collision callback, so it does not fire for 2D physics contacts.
+    /// </summary>
+    void OnCollisionEnter() {
+        GetComponent<AudioSource>().Play();
+    }
+}

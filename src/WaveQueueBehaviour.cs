@@ -1,0 +1,96 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Holds a fixed-length history of heights per player; each push drops the oldest value so the
+/// length never changes.
+/// </summary>
+public class WaveQueueBehaviour : MonoBehaviour
+{
+    public Queue<float> mWaveValuesPlayerA;
+    public Queue<float> mWaveValuesPlayerB;
+    public float mBlanketWidth;
+    public float mBlanketWorldPosX;
+    public float mExponent = 1.0f;
+
+    // Use this for initialization
+    void Start()
+    {
+        SpawnBlanketBehaviour blanketSpawner = FindObjectOfType<SpawnBlanketBehaviour>();
+        if (blanketSpawner != null)
+        {
+            mBlanketWidth = blanketSpawner.mWidth;
+            mBlanketWorldPosX = blanketSpawner.transform.position.x;
+        }
+        // Without a blanket spawner the queues fall back to 100 zeros and the width and position
+        // stay at their inspector values.
+        int numElements = blanketSpawner != null ? blanketSpawner.mNumElements : 100;
+        float[] threadData = new float[numElements];
+        mWaveValuesPlayerA = new Queue<float>(threadData);
+        mWaveValuesPlayerB = new Queue<float>(threadData);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+
+    public void PushHeightValuePlayerA(float height)
+    {
+        // Dequeue before Enqueue keeps the length constant; calling this before Start fills the
+        // queues throws.
+        mWaveValuesPlayerA.Dequeue();
+        mWaveValuesPlayerA.Enqueue(height);
+    }
+
+    public void PushHeightValuePlayerB(float height)
+    {
+        mWaveValuesPlayerB.Dequeue();
+        mWaveValuesPlayerB.Enqueue(height);
+    }
+
+    public float[] GetHeightValuesArrayPlayerA()
+    {
+        return mWaveValuesPlayerA.ToArray();
+    }
+
+    public float[] GetHeightValuesArrayPlayerB()
+    {
+        return mWaveValuesPlayerB.ToArray();
+    }
+
+    public float[] GetSummedHeightValueArray()
+    {
+        float[] valuesPlayerA = GetHeightValuesArrayPlayerA();
+        float[] valuesPlayerB = GetHeightValuesArrayPlayerB();
+
+        int maxLength = valuesPlayerA.Length;
+        float[] summedValues = new float[maxLength];
+
+        for (int i = 0; i < maxLength; i++)
+        {
+            // Weight runs 0..1 along the blanket; maxLength 1 divides by zero and gives NaN.
+            float value = (float)i / (float)(maxLength - 1);
+
+            // exponential function
+            value = Mathf.Pow(value, mExponent);
+
+            // Player A's wave weighs 0.2..1.0 rising along the array, and player B's is read
+            // reversed with the mirror weight, so each wave is strongest at the far end.
+            summedValues[i] = (value * 0.8f + 0.2f) * valuesPlayerA[i] + ((1 - value) * 0.8f + 0.2f) * valuesPlayerB[maxLength - i - 1];
+        }
+        return summedValues;
+    }
+
+    public float GetHeightValueForWorldPosX(float worldPosX)
+    {
+        float blanketOffsetX = mBlanketWorldPosX - mBlanketWidth / 2;
+        float[] summedValues = GetSummedHeightValueArray();
+        int maxLength = summedValues.Length;
+        // The offset from the blanket's left edge is divided by the element count and clamped into
+        // a valid index.
+        int index = (int)Mathf.Clamp((worldPosX - blanketOffsetX) / summedValues.Length, 0, maxLength - 1);
+        return summedValues[index];
+    }
+}
