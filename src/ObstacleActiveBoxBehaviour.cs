@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class ObstacleActiveBoxBehaviour : MonoBehaviour {
-    public ObstacleSpawnType mObstacleSpawnType = ObstacleSpawnType.Side;
+    public ObstacleSpawnType mObstacleSpawnType = ObstacleSpawnType.Challenge;
     int mObstacleCount = 0;
     int mObstacleMaxCount = 0;
     float mTime = 0.0f;
@@ -68,7 +68,7 @@ public class ObstacleActiveBoxBehaviour : MonoBehaviour {
         Vector3 pos = transform.position;
         BoxCollider2D bc = GetComponent<BoxCollider2D>();
         int dir = 1;
-        if(mObstacleSpawnType == ObstacleSpawnType.Side) {
+        if(mObstacleSpawnType == ObstacleSpawnType.Challenge) {
             // The spawn point becomes 0.9 of the box's half width measured from the origin,
             // because subtracting pos.x cancels the box's own x.
             pos.x += 0.9f * bc.size.x / 2 - pos.x;
