@@ -23,6 +23,7 @@ public class ObstacleActiveBoxBehaviour : MonoBehaviour {
             } else {
                 // Obstacle setting is not there, set it off
                 PlayerPrefs.SetInt("VsObstacleOn", 0);
+                mObstaclesPerSecond = 0.0f;
             }
         }
     }

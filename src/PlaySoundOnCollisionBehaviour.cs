@@ -12,10 +12,7 @@ public class PlaySoundOnCollisionBehaviour : MonoBehaviour
         GetComponent<AudioSource>().clip = sound;
     }
 
-    /// <summary>
-    /// This is the 3D collision callback, so it does not fire for 2D physics contacts.
-    /// </summary>
-    void OnCollisionEnter() {
+    void OnCollisionEnter2D() {
         GetComponent<AudioSource>().Play();
     }
 }

@@ -23,9 +23,8 @@ public class ScrollBackgroundBehaviour : MonoBehaviour {
     }
 
     public void MoveSprites(GameObject firstSprite, GameObject secondSprite, float speed) {
-        // This uses fixedDeltaTime inside Update, so the scroll speed depends on the frame rate.
-        firstSprite.transform.position += Vector3.right * speed * Time.fixedDeltaTime;
-        secondSprite.transform.position += Vector3.right * speed * Time.fixedDeltaTime;
+        firstSprite.transform.position += Vector3.right * speed * Time.deltaTime;
+        secondSprite.transform.position += Vector3.right * speed * Time.deltaTime;
 
         // Once the first sprite leaves the view, both shift by the gap between them, keeping the
         // pair in sequence.

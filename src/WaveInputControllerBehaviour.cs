@@ -299,5 +299,7 @@ public class WaveInputControllerBehaviour : MonoBehaviour
     }
     public void resetInputTime()
     {
+        mTimePlayerA = 0;
+        mTimePlayerB = 0;
     }
 }

@@ -88,9 +88,9 @@ public class WaveQueueBehaviour : MonoBehaviour
         float blanketOffsetX = mBlanketWorldPosX - mBlanketWidth / 2;
         float[] summedValues = GetSummedHeightValueArray();
         int maxLength = summedValues.Length;
-        // The offset from the blanket's left edge is divided by the element count and clamped into
-        // a valid index.
-        int index = (int)Mathf.Clamp((worldPosX - blanketOffsetX) / summedValues.Length, 0, maxLength - 1);
+        // The offset from the blanket's left edge, as a share of its width, picks the element; the
+        // index is clamped into range.
+        int index = (int)Mathf.Clamp((worldPosX - blanketOffsetX) / mBlanketWidth * summedValues.Length, 0, maxLength - 1);
         return summedValues[index];
     }
 }
