@@ -20,6 +20,11 @@ public static class Program
             Console.WriteLine("The input type is TypeA, TypeB or TypeC.");
             return;
         }
+        if (args.Length > 1 && (!int.TryParse(args[1], out Engine.sFramesPerSecond) || Engine.sFramesPerSecond < 1))
+        {
+            Console.WriteLine("The frames a second are a whole number from 1.");
+            return;
+        }
         Application.quitting += () => sQuit = true;
         Scenes.Load(0);
         Console.WriteLine(Show());

@@ -8,8 +8,8 @@ public class DemoBlanketBehaviour : MonoBehaviour {
         mWaveQueue = GetComponent<WaveQueueBehaviour>();
 	}
 	
-	// Update is called once per frame
-	void Update () {
+	// FixedUpdate is called once per physics step, as the blanket reads the waves
+	void FixedUpdate () {
         // Both amplitudes stay between 1 and 2, so the demo waves never flatten out.
         float amp1 = 1.0f + (Mathf.Sin(Time.fixedTime) * 0.5f + 0.5f);
         float amp2 = 1.0f + (Mathf.Cos(Time.fixedTime) * 0.5f + 0.5f);

@@ -25,9 +25,9 @@ public class PlayerVisualizerBehaviour : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         // Player A holds the last blanket point on the right and player B the first on the left,
-        // each scaled by the blanket height.
-        Vector3 posHandA = new Vector3(mWidth, mBlanket.mYCoords[mBlanket.mNumElements - 1] * mBlanket.mHeight, 0.0f);
-        Vector3 posHandB = new Vector3(-mWidth, mBlanket.mYCoords[0] * mBlanket.mHeight, 0.0f);
+        // each scaled by the blanket height and placed from the blanket's position.
+        Vector3 posHandA = mBlanket.transform.position + new Vector3(mWidth, mBlanket.mYCoords[mBlanket.mNumElements - 1] * mBlanket.mHeight, 0.0f);
+        Vector3 posHandB = mBlanket.transform.position + new Vector3(-mWidth, mBlanket.mYCoords[0] * mBlanket.mHeight, 0.0f);
         mPlayerAAnimation.SetHandPos(posHandA);
         mPlayerBAnimation.SetHandPos(posHandB);
         // The ball may spawn later, so it is looked up until found, and the look-at step is

@@ -24,6 +24,7 @@ public class StaminaImageBehaviour : MonoBehaviour
         if (mInputController == null)
         {
             Debug.Log("No WaveInputControllerBehaviour found");
+            enabled = false;
             Destroy(GetComponent<StaminaImageBehaviour>());
         }
     }

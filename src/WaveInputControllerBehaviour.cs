@@ -43,6 +43,10 @@ public class WaveInputControllerBehaviour : MonoBehaviour
     public float mStaminaRegen = 0.005f;
     private float mStartTimeButtonPressedPlayerA;
     private float mStartTimeButtonPressedPlayerB;
+    bool mSpaceDown;
+    bool mSpaceUp;
+    bool mQDown;
+    bool mQUp;
 
     // Use this for initialization
     void Start()
@@ -70,6 +74,15 @@ public class WaveInputControllerBehaviour : MonoBehaviour
         }
     }
 
+    // Key presses and releases last one frame, so they are kept here until the next physics step.
+    void Update()
+    {
+        mSpaceDown |= Input.GetKeyDown("space");
+        mSpaceUp |= Input.GetKeyUp("space");
+        mQDown |= Input.GetKeyDown("q");
+        mQUp |= Input.GetKeyUp("q");
+    }
+
     void FixedUpdate()
     {
         switch (mInputType)
@@ -84,6 +97,7 @@ public class WaveInputControllerBehaviour : MonoBehaviour
                 InputTypeCUpdate();
                 break;
         }
+        mSpaceDown = mSpaceUp = mQDown = mQUp = false;
     }
 
     private void InputTypeAUpdate()
@@ -92,15 +106,15 @@ public class WaveInputControllerBehaviour : MonoBehaviour
         {
             // Space and q record press start times so the key-up branch can measure how long each
             // was held.
-            if (Input.GetKeyDown("space"))
+            if (mSpaceDown)
             {
                 mStartTimeButtonPressedPlayerA = Time.time;
             }
-            if (Input.GetKeyDown("q"))
+            if (mQDown)
             {
                 mStartTimeButtonPressedPlayerB = Time.time;
             }
-            if (Input.GetKeyUp("space"))
+            if (mSpaceUp)
             {
                 float durationOfTime = Time.time - mStartTimeButtonPressedPlayerA;
                 if (durationOfTime > 2)
@@ -130,7 +144,7 @@ public class WaveInputControllerBehaviour : MonoBehaviour
                 // Player A's velocity is kept within -50..50 after each release.
                 mVelocityPlayerA = Mathf.Clamp(mVelocityPlayerA, -k, k);
             }
-            if (Input.GetKeyUp("q"))
+            if (mQUp)
             {
                 float durationOfTime = Time.time - mStartTimeButtonPressedPlayerB;
                 if (durationOfTime > 3)
@@ -277,7 +291,7 @@ public class WaveInputControllerBehaviour : MonoBehaviour
         // capped at 5; it then drains by one per second.
         if (currentAbsValuePlayerA >= 0.8f && currentAbsValuePlayerA < 0.95f)
         {
-            if (Input.GetKeyUp("space") || Input.GetKeyDown("space"))
+            if (mSpaceUp || mSpaceDown)
             {
                 mMultiplicatorA = Mathf.Min(mMultiplicatorA + 0.5f, 5);
             }

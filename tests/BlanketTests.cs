@@ -28,6 +28,12 @@ public class BlanketTests
             Play.Run(1);
         }
         Assert.True(Play.Find<WaveQueueBehaviour>("Blanket").GetHeightValuesArrayPlayerA().Max(Mathf.Abs) < 8f);
+
+        Play.Load(1, InputType.TypeA, 100);
+        Play.Run(250);
+        Play.Run(3, "space");
+        Play.Run(100);
+        Assert.InRange(Play.Find<WaveQueueBehaviour>("Blanket").GetHeightValuesArrayPlayerA().Max(Mathf.Abs), 0.5f, 2f);
     }
 
     [Fact]

@@ -76,13 +76,13 @@ public class MatchTests
     {
         Play.Load(2);
         Play.Run(20, "PlayerBButton");
-        var blanket = Play.Find<SpawnBlanketBehaviour>("Blanket");
+        var line = Play.Find<LineRenderer>("Blanket");
         Vector3 handA = GameObject.Find("PlayerAHand").transform.position;
         Vector3 handB = GameObject.Find("PlayerBHand").transform.position;
         Assert.Equal(5f, handA.x, 4);
-        Assert.Equal(blanket.mYCoords[199] * 0.5f, handA.y, 4);
+        Assert.Equal(line.GetPosition(199).y, handA.y, 4);
         Assert.Equal(-5f, handB.x, 4);
-        Assert.Equal(blanket.mYCoords[0] * 0.5f, handB.y, 4);
+        Assert.Equal(line.GetPosition(0).y, handB.y, 4);
         AssertHeadsLookAt(new Vector3(0f, 3f));
 
         Program.Do("leave Ball(Clone) -8");

@@ -86,6 +86,11 @@ public class MenuTests
         Play.Run(10);
         Assert.NotEqual(end, line.GetPosition(199).y);
         Assert.NotEqual(points[199].y, Play.Find<PolygonCollider2D>("Blanket").points[199].y);
+
+        Play.Load(0, framesPerSecond: 100);
+        Play.Run(20);
+        float[] latest = Play.Find<WaveQueueBehaviour>("Blanket").GetHeightValuesArrayPlayerA().Skip(197).ToArray();
+        Assert.Equal(3, latest.Distinct().Count());
     }
 
     [Fact]
@@ -114,5 +119,11 @@ public class MenuTests
         float first = GameObject.Find("ForegroundFirst").transform.position.x;
         Assert.InRange(first, 0f, 1.2f);
         Assert.Equal(20f, GameObject.Find("ForegroundSecond").transform.position.x - first, 3);
+
+        Play.Load(0, framesPerSecond: 100);
+        Play.Run(1);
+        first = GameObject.Find("ForegroundFirst").transform.position.x;
+        Play.Run(100);
+        Assert.Equal(first - 1f, GameObject.Find("ForegroundFirst").transform.position.x, 3);
     }
 }

@@ -6,9 +6,10 @@ using Xunit;
 /// <summary>Drives the game as the example does: its scenes, its commands, fresh settings.</summary>
 static class Play
 {
-    public static void Load(int scene, InputType inputType = InputType.TypeB)
+    public static void Load(int scene, InputType inputType = InputType.TypeB, int framesPerSecond = 50)
     {
         PlayerPrefs.DeleteAll();
+        Engine.sFramesPerSecond = framesPerSecond;
         Scenes.sInputType = inputType;
         Scenes.Load(scene);
     }

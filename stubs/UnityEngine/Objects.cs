@@ -69,6 +69,8 @@ namespace UnityEngine
         internal bool mAwoken;
         internal bool mStarted;
 
+        public bool enabled { get; set; } = true;
+
         public void StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
     }
 
@@ -161,24 +163,36 @@ namespace UnityEngine
         internal static int sSceneToLoad = -1;
         static readonly List<Routine> sRoutines = new List<Routine>();
         static bool sBuilding;
-        static long sFrame;
+        static double sClock;
+        static double sFixedClock;
+
+        /// <summary>Frames a second; as in Unity, a frame runs as many physics steps as are due by its time, none, one or more.</summary>
+        public static int sFramesPerSecond = 50;
 
         /// <summary>Builds the scene of that build index, as Unity loads it from its scene file.</summary>
         public static Action<int> BuildScene;
 
-        /// <summary>One frame: Start where due, every FixedUpdate, every Update, the coroutines, then EndFrame.</summary>
+        /// <summary>One frame: Start where due, every FixedUpdate of each step due, every Update, the coroutines, then EndFrame.</summary>
         public static void RunFrame(params string[] held)
         {
             Input.Hold(held);
-            Time.time = Time.fixedTime = (float)(sFrame++ * (double)Time.fixedDeltaTime);
+            Time.time = (float)sClock;
             List<MonoBehaviour> live = Behaviours();
             foreach (var behaviour in live.Where(b => !b.mStarted))
             {
                 behaviour.mStarted = true;
                 Send(behaviour, "Start");
             }
-            live.ForEach(b => Send(b, "FixedUpdate"));
-            live.ForEach(b => Send(b, "Update"));
+            Time.deltaTime = Time.fixedDeltaTime;
+            for (; sFixedClock <= sClock; sFixedClock += Time.fixedDeltaTime)
+            {
+                Time.time = Time.fixedTime = (float)sFixedClock;
+                live.Where(b => b.enabled).ToList().ForEach(b => Send(b, "FixedUpdate"));
+            }
+            Time.time = (float)sClock;
+            Time.deltaTime = 1f / sFramesPerSecond;
+            sClock += Time.deltaTime;
+            live.Where(b => b.enabled).ToList().ForEach(b => Send(b, "Update"));
             foreach (var routine in sRoutines.ToArray())
             {
                 if (routine.mOwner.mDestroyed)

@@ -5,13 +5,13 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    /// <summary>A fixed step of 0.02 s, one per frame.</summary>
+    /// <summary>Physics steps of 0.02 s; frames as often as the host runs them.</summary>
     public static class Time
     {
         public static float time { get; internal set; }
         public static float fixedTime { get; internal set; }
         public static float fixedDeltaTime => 0.02f;
-        public static float deltaTime => fixedDeltaTime;
+        public static float deltaTime { get; internal set; } = fixedDeltaTime;
     }
 
     public enum KeyCode
