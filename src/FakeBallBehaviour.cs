@@ -6,10 +6,10 @@ public class FakeBallBehaviour : MonoBehaviour {
 
     // Use this for initialization
     void Start() {
-        SpriteRenderer mSR = GetComponent<SpriteRenderer>();
+        SpriteRenderer spriteRenderer = GetComponent<SpriteRenderer>();
         // Random.Range with int arguments excludes the upper bound, so every index is valid; an
         // empty array would throw.
-        mSR.sprite = mSprites[UnityEngine.Random.Range(0, mSprites.Length)];
+        spriteRenderer.sprite = mSprites[UnityEngine.Random.Range(0, mSprites.Length)];
     }
 
     // Update is called once per frame

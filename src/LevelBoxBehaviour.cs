@@ -36,21 +36,21 @@ public class LevelBoxBehaviour : MonoBehaviour {
         }
 
         // Without an obstacle box in the scene a ball leaving the area does nothing at all.
-        ObstacleActiveBoxBehaviour ObstacleActiveBox = FindObjectOfType<ObstacleActiveBoxBehaviour>();
-        if (ObstacleActiveBox != null) {
-            if (ObstacleActiveBox.mObstacleSpawnType == ObstacleSpawnType.Versus) {
+        ObstacleActiveBoxBehaviour obstacleActiveBox = FindObjectOfType<ObstacleActiveBoxBehaviour>();
+        if (obstacleActiveBox != null) {
+            if (obstacleActiveBox.mObstacleSpawnType == ObstacleSpawnType.Versus) {
                 float xPosition = collision.gameObject.transform.position.x;
                 Destroy(collision.gameObject);
                 SpawnBallBehavior spawner = FindObjectOfType<SpawnBallBehavior>();
-                MatchMaker mm = FindObjectOfType<MatchMaker>();
-                if (spawner != null && mm != null) {
+                MatchMaker matchMaker = FindObjectOfType<MatchMaker>();
+                if (spawner != null && matchMaker != null) {
                     // The ball leaving on the left scores for player A; leaving on the right
                     // scores for player B.
                     if (xPosition < 0.0f) {
-                        mm.WinMatch(1, 0);
+                        matchMaker.WinMatch(1, 0);
                     }
                     else {
-                        mm.WinMatch(0, 1);
+                        matchMaker.WinMatch(0, 1);
                     }
                     GameObject blanket = GameObject.Find("Blanket");
                     WaveInputControllerBehaviour input = blanket.GetComponent<WaveInputControllerBehaviour>();
@@ -61,7 +61,7 @@ public class LevelBoxBehaviour : MonoBehaviour {
                     StartCoroutine(coroutine);
                 }
                 // Resetting restarts the obstacle spawn clock after each point.
-                ObstacleActiveBox.Reset();
+                obstacleActiveBox.Reset();
             }
             else {
                 // In any mode other than Versus, losing the ball returns to scene 0.

@@ -56,8 +56,8 @@ public class ObstacleActiveBoxBehaviour : MonoBehaviour {
             mObstacleCount--;
         }
 
-        FakeBallBehaviour fb = collision.gameObject.GetComponent<FakeBallBehaviour>();
-        if (fb != null) {
+        FakeBallBehaviour fakeBall = collision.gameObject.GetComponent<FakeBallBehaviour>();
+        if (fakeBall != null) {
             float xPosition = collision.gameObject.transform.position.x;
             Destroy(collision.gameObject);
             mObstacleCount--;

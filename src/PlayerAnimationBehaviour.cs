@@ -7,8 +7,8 @@ public class PlayerAnimationBehaviour : MonoBehaviour
     public float mAngleDifference = 0.0f;
     public float mAngleMultiplicator = 1.0f;
 
-    internal void SetHandPos(Vector3 posHandA) {
-        mHand.transform.position = posHandA;
+    internal void SetHandPos(Vector3 position) {
+        mHand.transform.position = position;
     }
 
     internal void SetLookAtPos(Vector3 position) {

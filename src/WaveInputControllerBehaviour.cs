@@ -126,10 +126,10 @@ public class WaveInputControllerBehaviour : MonoBehaviour
                 }
                 else
                 {
-                    int diff = mVelocityPlayerA >= 0 ? 1 : -1;
+                    int sign = mVelocityPlayerA >= 0 ? 1 : -1;
                     // A short press doubles speed plus 5 when height is zero or opposite the
                     // current velocity sign, otherwise it damps to 80%.
-                    if (-mHeightPlayerA * diff >= 0)
+                    if (-mHeightPlayerA * sign >= 0)
                     {
                         mVelocityPlayerA = 2 * (5 + mVelocityPlayerA);
                     }

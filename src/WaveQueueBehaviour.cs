@@ -26,9 +26,9 @@ public class WaveQueueBehaviour : MonoBehaviour
         // Without a blanket spawner the queues fall back to 100 zeros and the width and position
         // stay at their inspector values.
         int numElements = blanketSpawner != null ? blanketSpawner.mNumElements : 100;
-        float[] threadData = new float[numElements];
-        mWaveValuesPlayerA = new Queue<float>(threadData);
-        mWaveValuesPlayerB = new Queue<float>(threadData);
+        float[] zeroHeights = new float[numElements];
+        mWaveValuesPlayerA = new Queue<float>(zeroHeights);
+        mWaveValuesPlayerB = new Queue<float>(zeroHeights);
     }
 
     // Update is called once per frame
