@@ -57,8 +57,7 @@ public class LevelBoxBehaviour : MonoBehaviour {
                     // Input is blocked here and unblocked only by RespawnBall, so both must stay
                     // paired.
                     input.mInputBlocked = true;
-                    IEnumerator coroutine = RespawnBall();
-                    StartCoroutine(coroutine);
+                    StartCoroutine(RespawnBall());
                 }
                 // Resetting restarts the obstacle spawn clock after each point.
                 obstacleActiveBox.Reset();

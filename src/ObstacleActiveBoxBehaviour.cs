@@ -50,7 +50,6 @@ public class ObstacleActiveBoxBehaviour : MonoBehaviour {
     public void OnTriggerExit2D(Collider2D collision) {
         WallBehaviour wall = collision.gameObject.GetComponent<WallBehaviour>();
         if(wall != null) {
-            float xPosition = collision.gameObject.transform.position.x;
             Destroy(collision.gameObject);
             // Decrementing frees a slot so another obstacle can spawn once time allows.
             mObstacleCount--;
@@ -58,7 +57,6 @@ public class ObstacleActiveBoxBehaviour : MonoBehaviour {
 
         FakeBallBehaviour fakeBall = collision.gameObject.GetComponent<FakeBallBehaviour>();
         if (fakeBall != null) {
-            float xPosition = collision.gameObject.transform.position.x;
             Destroy(collision.gameObject);
             mObstacleCount--;
         }
@@ -85,7 +83,6 @@ public class ObstacleActiveBoxBehaviour : MonoBehaviour {
     public void SpawnFakeBall() {
         SpawnFakeBallBehaviour spawner = FindObjectOfType<SpawnFakeBallBehaviour>();
         Vector3 pos = transform.position;
-        BoxCollider2D bc = GetComponent<BoxCollider2D>();
         int dir = 1;
         // Fake balls start 3 units above the box and always get a direction of 1.
         pos.y +=3;

@@ -36,7 +36,7 @@ public class OptionsBehaviour : MonoBehaviour
                 if (!PlayerPrefs.HasKey("MuteSound")) {
                     PlayerPrefs.SetInt("MuteSound", 0);
                 }
-                mToggleStatus = (PlayerPrefs.GetInt("MuteSound", 0) == 1) ? true : false;
+                mToggleStatus = PlayerPrefs.GetInt("MuteSound", 0) == 1;
                 if(mToggleStatus) {
                     mToggle.isOn = mToggleStatus;
                     PlayerPrefs.SetInt("MuteSound", 1);
@@ -48,7 +48,7 @@ public class OptionsBehaviour : MonoBehaviour
                 if (!PlayerPrefs.HasKey("MuteMusic")) {
                     PlayerPrefs.SetInt("MuteMusic", 0);
                 }
-                mToggleStatus = (PlayerPrefs.GetInt("MuteMusic", 0) == 1) ? true : false;
+                mToggleStatus = PlayerPrefs.GetInt("MuteMusic", 0) == 1;
                 if(mToggleStatus) {
                     mToggle.isOn = mToggleStatus;
                     PlayerPrefs.SetInt("MuteMusic", 1);
@@ -62,7 +62,7 @@ public class OptionsBehaviour : MonoBehaviour
                 if(!PlayerPrefs.HasKey("StaminaOn")) {
                     PlayerPrefs.SetInt("StaminaOn", 1);
                 }
-                mToggleStatus = (PlayerPrefs.GetInt("StaminaOn", 1) == 1) ? true : false;
+                mToggleStatus = PlayerPrefs.GetInt("StaminaOn", 1) == 1;
                 if(mToggleStatus) {
                     mToggle.isOn = mToggleStatus;
                     PlayerPrefs.SetInt("StaminaOn", 1);
@@ -74,7 +74,7 @@ public class OptionsBehaviour : MonoBehaviour
                 if(!PlayerPrefs.HasKey("VsObstacleOn")) {
                     PlayerPrefs.SetInt("VsObstacleOn", 0);
                 }
-                mToggleStatus = (PlayerPrefs.GetInt("VsObstacleOn", 0) == 1) ? true : false;
+                mToggleStatus = PlayerPrefs.GetInt("VsObstacleOn", 0) == 1;
                 if(mToggleStatus) {
                     mToggle.isOn = mToggleStatus;
                     PlayerPrefs.SetInt("VsObstacleOn", 1);

@@ -62,7 +62,7 @@ public class SpawnBlanketBehaviour : MonoBehaviour {
         for (int i = 0; i < mNumElements; i++) {
             // x runs from -mWidth/2 up to just under +mWidth/2, for example 200 points over 10
             // give a 0.05 step.
-            float xCoord = (float)i / (float)mNumElements * mWidth - mWidth_half;
+            float xCoord = (float)i / mNumElements * mWidth - mWidth_half;
 
             float yCoord = mYCoords[i] * mHeight;
             mColliderPoints[i] = Vector2.up * yCoord + Vector2.right * xCoord;

@@ -46,7 +46,7 @@ public class WallBehaviour : MonoBehaviour
         mTime += Time.fixedDeltaTime;
         // Each step rebuilds position from zero: the wave offset of the current type plus the
         // drifting base mPos.
-        transform.position = transform.position * 0;
+        transform.position = Vector3.zero;
         switch (mWallType)
         {
             case WallType.Rotate:

@@ -140,9 +140,8 @@ public class WaveInputControllerBehaviour : MonoBehaviour
                 }
                 
                 Debug.Log(mVelocityPlayerA);
-                float k = 50f;
                 // Player A's velocity is kept within -50..50 after each release.
-                mVelocityPlayerA = Mathf.Clamp(mVelocityPlayerA, -k, k);
+                mVelocityPlayerA = Mathf.Clamp(mVelocityPlayerA, -50f, 50f);
             }
             if (mQUp)
             {

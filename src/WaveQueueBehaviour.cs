@@ -71,7 +71,7 @@ public class WaveQueueBehaviour : MonoBehaviour
         for (int i = 0; i < maxLength; i++)
         {
             // Weight runs 0..1 along the blanket; maxLength 1 divides by zero and gives NaN.
-            float value = (float)i / (float)(maxLength - 1);
+            float value = (float)i / (maxLength - 1);
 
             // exponential function
             value = Mathf.Pow(value, mExponent);
@@ -90,7 +90,7 @@ public class WaveQueueBehaviour : MonoBehaviour
         int maxLength = summedValues.Length;
         // The offset from the blanket's left edge, as a share of its width, picks the element; the
         // index is clamped into range.
-        int index = (int)Mathf.Clamp((worldPosX - blanketOffsetX) / mBlanketWidth * summedValues.Length, 0, maxLength - 1);
+        int index = (int)Mathf.Clamp((worldPosX - blanketOffsetX) / mBlanketWidth * maxLength, 0, maxLength - 1);
         return summedValues[index];
     }
 }
