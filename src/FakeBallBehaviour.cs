@@ -12,7 +12,7 @@ public class FakeBallBehaviour : MonoBehaviour {
         spriteRenderer.sprite = mSprites[UnityEngine.Random.Range(0, mSprites.Length)];
     }
 
-    // Update is called once per frame
+    // FixedUpdate is called once per physics step
     void FixedUpdate() {
         
     }

@@ -20,7 +20,7 @@ public class MatchMaker : MonoBehaviour
         WinMatch(0, 0);
     }
 
-    // Update is called once per frame
+    // FixedUpdate is called once per physics step
     void FixedUpdate()
     {
         // The timer shows whole seconds since the last point, because every WinMatch resets

@@ -3,7 +3,7 @@ using UnityEngine;
 [RequireComponent(typeof(WaveQueueBehaviour))]
 public class SpawnBlanketBehaviour : MonoBehaviour {
 
-    // components of the blanket, the collider and the lienrenderer, to be pootentially adjusted live
+    // components of the blanket, the collider and the line renderer, to be potentially adjusted live
     private PolygonCollider2D mPolyCollider = null;
     private LineRenderer mLineRenderer = null;
 

@@ -40,7 +40,7 @@ public class WallBehaviour : MonoBehaviour
         mPos = transform.position;
     }
 
-    // Update is called once per frame
+    // FixedUpdate is called once per physics step
     void FixedUpdate()
     {
         mTime += Time.fixedDeltaTime;
