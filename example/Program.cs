@@ -48,6 +48,7 @@ public static class Program
             }
             return Show();
         }
+        Engine.StartDue();
         GameObject target = GameObject.Find(command == "hit" ? "Ball(Clone)" : command == "click" ? "Menu" : words.ElementAtOrDefault(1) ?? "");
         if (target == null)
         {

@@ -178,11 +178,7 @@ namespace UnityEngine
             Input.Hold(held);
             Time.time = (float)sClock;
             List<MonoBehaviour> live = Behaviours();
-            foreach (var behaviour in live.Where(b => !b.mStarted))
-            {
-                behaviour.mStarted = true;
-                Send(behaviour, "Start");
-            }
+            StartDue(live);
             Time.deltaTime = Time.fixedDeltaTime;
             for (; sFixedClock <= sClock; sFixedClock += Time.fixedDeltaTime)
             {
@@ -205,6 +201,18 @@ namespace UnityEngine
                 }
             }
             EndFrame();
+        }
+
+        /// <summary>Start on each live script that has not had it, as Unity does before a player's first click.</summary>
+        public static void StartDue() => StartDue(Behaviours());
+
+        static void StartDue(List<MonoBehaviour> live)
+        {
+            foreach (var behaviour in live.Where(b => !b.mStarted))
+            {
+                behaviour.mStarted = true;
+                Send(behaviour, "Start");
+            }
         }
 
         /// <summary>The frame's destroys, then the scene load asked for: all is destroyed and the new scene built and woken.</summary>
